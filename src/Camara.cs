@@ -20,15 +20,13 @@ public class Camara : MonoBehaviour {
 		
 		if (player != null){
 			if(player.position.x > min){
-				transform.position = Vector3.MoveTowards(transform.position,new Vector3(player.position.x,0,-10f), velocidad * Time.deltaTime);
+				if(player.position.x < max){
+					transform.position = Vector3.MoveTowards(transform.position,new Vector3(player.position.x,0,-10f), velocidad * Time.deltaTime);
+				}else{
+					transform.position = Vector3.MoveTowards(transform.position,new Vector3(max,0,-10f), velocidad * Time.deltaTime);
+				}
 			}else{
 				transform.position = Vector3.MoveTowards(transform.position,new Vector3(min,0,-10f), velocidad * Time.deltaTime);
-			}
-			
-			if(player.position.x < max){
-				transform.position = Vector3.MoveTowards(transform.position,new Vector3(player.position.x,0,-10f), velocidad * Time.deltaTime);
-			}else{
-				transform.position = Vector3.MoveTowards(transform.position,new Vector3(max,0,-10f), velocidad * Time.deltaTime);
 			}
 		}
 	}

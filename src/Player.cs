@@ -217,7 +217,7 @@ public class Player : MonoBehaviour {
 			if (Input.GetKeyDown (KeyCode.DownArrow) ){
 					
 					if(direccion[dirInt] != Direccion.arriba && dirInt < cantidad && !topeAbajo && !topeAbajo2){
-						sprite.sprite = dirSprite[0];
+						sprite.sprite = dirSprite[1];
 						playerVacios[dirInt] = Instantiate(playerVacio,transform.position,transform.rotation) as GameObject;
 						playerPos = new Vector3(transform.position.x, transform.position.y - 0.64f, transform.position.z);
 						dirInt++;

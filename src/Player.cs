@@ -86,12 +86,13 @@ public class Player : MonoBehaviour {
 		player = this;
 		sprite = GetComponent<SpriteRenderer> ();        
 		rigid = GetComponent<Rigidbody2D>();
+		playerPos = transform.position;
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		// At the goal input is locked, and the segments slide into the hero one by one at 10 units
-		// per second. The back-facing sprite waits until i reaches cantidad.
+		// per second. The back-facing sprite waits until the last of them is in.
 		if (enMeta) {
 			noMover = true;
 			if (i < dirInt ) {
@@ -111,7 +112,7 @@ public class Player : MonoBehaviour {
 					}
 					Destroy (playerVacios[i]);
 					i++;
-					if (i >= cantidad){
+					if (i >= dirInt){
 						StartCoroutine("Meta", 0.1f);
 						enMeta = false;
 					}

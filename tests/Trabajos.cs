@@ -71,6 +71,11 @@ public class Trabajos : Escena {
 		Assert.Equal(Baldosa(0, 0), Posicion("Player"));
 		Assert.Empty(Tramos);
 		Assert.Equal("4", Texto("Pasos"));
+		// With no step taken, the hero stays where the level placed it.
+		Motor.Cargar(1);
+		Objeto("Player").transform.position = Baldosa(3, 2);
+		Teclas(tecla);
+		Assert.Equal(Baldosa(3, 2), Posicion("Player"));
 	}
 
 	[Fact]

@@ -38,7 +38,7 @@ public class Player : MonoBehaviour {
 	private bool topeDerecha2;
 	private bool topeIzquierda2;
 	private bool resetTodo;
-	private bool movFinlazado;
+	private bool movFinalizado;
 	private int i;
 
 	public Sprite[] dirSprite;
@@ -143,12 +143,12 @@ public class Player : MonoBehaviour {
 			// it rewinds the whole trail, like X.
 			if (Input.GetKeyDown (KeyCode.Z)) {
 				if(topeArriba || topeAbajo || topeDerecha || topeIzquierda){
-					movFinlazado = true;
+					movFinalizado = true;
 				}else{
 					resetTodo = true;
 				}
 			}
-			if(movFinlazado){
+			if(movFinalizado){
 				// Oldest segment first: each slides onto the next one and is removed, and the last
 				// slides into the hero, which keeps its tile.
 				if (i < dirInt - 1 ) {
@@ -182,10 +182,10 @@ public class Player : MonoBehaviour {
 					if (topeAbajo){
 						sprite.sprite = dirSprite[3];
 					}
-					movFinlazado = false;
+					movFinalizado = false;
 				}
 			}
-			if (!movFinlazado && !alargarse && !noMover){
+			if (!movFinalizado && !alargarse && !noMover){
 			// A step needs the last step not to be the opposite way, some length left, and no
 			// platform or own segment on that side. Pressing opposite instead retracts the last
 			// step.

@@ -4,7 +4,7 @@ public class Interruptor : MonoBehaviour {
 
 	public GameObject puerta;
 	private SpriteRenderer sprite;
-	private Color newColor;
+	private Color colorInicial;
 	private bool on = false;
 	public LayerMask mask;
 	public float radio; 
@@ -12,7 +12,7 @@ public class Interruptor : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		sprite = GetComponent<SpriteRenderer>();
-		newColor = sprite.color;
+		colorInicial = sprite.color;
 
 	}
 	
@@ -22,7 +22,7 @@ public class Interruptor : MonoBehaviour {
 			sprite.color = Color.green;
 			puerta.SetActive(false);
 		} else {
-			sprite.color = newColor;
+			sprite.color = colorInicial;
 			puerta.SetActive(true);
 		}
 	}

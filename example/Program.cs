@@ -1,4 +1,4 @@
-// The start: does the host's part that Unity would do. It loads scene 0, then reads keys from
+// The example: does the host's part that Unity would do. It loads scene 0, then reads keys from
 // standard input, runs frames and prints each frame as text, in place of a renderer.
 using System;
 using System.Linq;

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine, which can't be had here: not Unity's code, only what the scripts in
-// src/ and the start call, written from those calls. Motor does the host's part: it runs the frames
+// src/ and the example call, written from those calls. Motor does the host's part: it runs the frames
 // (Start, FixedUpdate, triggers, Update, coroutines, then destroys and a pending scene load).
 using System;
 using System.Collections;

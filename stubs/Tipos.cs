@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's values and components, which can't be had here: not Unity's code,
-// only the members that the scripts in src/ and the start call. Nothing is rendered or played; the
+// only the members that the scripts in src/ and the example call. Nothing is rendered or played; the
 // start prints what these hold.
 using System;
 using System.Collections.Generic;
@@ -87,7 +87,7 @@ namespace UnityEngine {
 
 	public class StateMachineBehaviour { }
 
-	/// <summary>Keeps the circles drawn, so the start can list them.</summary>
+	/// <summary>Keeps the circles drawn, so the example can list them.</summary>
 	public static class Gizmos {
 		public static Color color;
 		internal static readonly List<(Vector3 centro, float radio, Color color)> circulos = new List<(Vector3, float, Color)>();

@@ -8,7 +8,7 @@ using Xunit;
 // The engine's state is static: the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Plays the start's level: each test begins at its first frame.</summary>
+/// <summary>Plays the example's level: each test begins at its first frame.</summary>
 public abstract class Escena {
 	protected const float T = 0.64f;
 
@@ -18,7 +18,7 @@ public abstract class Escena {
 		Motor.Cuadro();
 	}
 
-	/// <summary>Each key is down for one frame, then a quarter second runs, as in the start.</summary>
+	/// <summary>Each key is down for one frame, then a quarter second runs, as in the example.</summary>
 	protected static void Teclas(params KeyCode[] teclas) {
 		foreach (var tecla in teclas) {
 			Motor.Pulsar(tecla);

@@ -3,8 +3,8 @@ using UnityEngine;
 using Xunit;
 using static UnityEngine.KeyCode;
 
-/// <summary>One test a job of shared/jobs.md, played on the start's level.</summary>
-public class Trabajos : Escena {
+/// <summary>One test for each part of the game, played on the example's level.</summary>
+public class Juego : Escena {
 	static SpriteRenderer Dibujo(string nombre) => Objeto(nombre).GetComponent<SpriteRenderer>();
 
 	[Fact]
